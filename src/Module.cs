@@ -5,7 +5,7 @@ using ikvm.runtime;
 internal class Module
 {
 	[System.STAThread]
-	public static int main(string[] a)
+	public static int Main(string[] a)
 	{
 		int result = 0;
 		try
