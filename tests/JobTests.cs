@@ -1,4 +1,5 @@
 using System;
+using System.Buffers.Binary;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -71,11 +72,11 @@ namespace quaderia.wupsound.tests
 		private static byte[] Btsnd(int target, int loop)
 		{
 			byte[] expected = new byte[8 + Samples.Length * 2];
-			System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(expected.AsSpan(0), target);
-			System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(expected.AsSpan(4), loop);
+			BinaryPrimitives.WriteInt32BigEndian(expected.AsSpan(0), target);
+			BinaryPrimitives.WriteInt32BigEndian(expected.AsSpan(4), loop);
 			for (int i = 0; i < Samples.Length; i++)
 			{
-				System.Buffers.Binary.BinaryPrimitives.WriteInt16BigEndian(expected.AsSpan(8 + i * 2), Samples[i]);
+				BinaryPrimitives.WriteInt16BigEndian(expected.AsSpan(8 + i * 2), Samples[i]);
 			}
 			return expected;
 		}
