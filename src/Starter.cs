@@ -222,7 +222,7 @@ namespace quaderia.wupsound
 					ByteBuffer outBuffer = ByteBuffer.allocate(inFileData.Length - 8 + 44);
 
 					outBuffer.put(WAVHEADER_SECTION1);
-					outBuffer.put(ByteBuffer.allocate(4).order(ByteOrder.LITTLE_ENDIAN).putInt(inFileData.Length - 8 + 44).array());
+					outBuffer.put(ByteBuffer.allocate(4).order(ByteOrder.LITTLE_ENDIAN).putInt(inFileData.Length - 8 + 36).array());
 					outBuffer.put(WAVHEADER_SECTION2);
 					outBuffer.put(ByteBuffer.allocate(4).order(ByteOrder.LITTLE_ENDIAN).putInt(inFileData.Length - 8).array());
 

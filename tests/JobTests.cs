@@ -130,8 +130,7 @@ namespace quaderia.wupsound.tests
 			Assert.Contains("Saved to c.wav", output);
 			byte[] wav = Read("a.wav");
 			byte[] made = Read("c.wav");
-			Assert.Equal(wav[..4], made[..4]);
-			Assert.Equal(wav[8..], made[8..]);
+			Assert.Equal(wav, made);
 		}
 
 		[Theory]
