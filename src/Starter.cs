@@ -18,13 +18,13 @@ namespace quaderia.wupsound
 			{
 				82, 73, 70, 70
 			};
-			byte[] WAVHEADER_SECTION2 = checked(new byte[]
+			byte[] WAVHEADER_SECTION2 = new byte[]
 			{
 				87, 65, 86, 69, 102, 109, 116, 32, 16, 0, 
 				0, 0, 1, 0, 2, 0, 128, 187, 0, 0, 
 				0, 238, 2, 0, 4, 0, 16, 0, 100, 97, 
 				116, 97
-			});
+			};
 
 			if (args.Length == 0)
 			{
@@ -49,12 +49,9 @@ namespace quaderia.wupsound
 			int customLoopingSample = 0; // if this is non-zero we should be looping from here until the end, only after the entire btsnd plays through once.
 			bool noLooping = false;
 
-			int z;
-			for (z = 0; z < args.Length; z++)
+			for (int z = 0; z < args.Length; z++)
 			{
-				string s;
-
-				s = args[z];
+				string s = args[z];
 
 				if (s.Equals("-in"))
 				{
@@ -135,7 +132,7 @@ namespace quaderia.wupsound
 					outFile = outFile + ".btsnd";
 				}
 
-				Path inFilePath = Paths.get(inFile, new string[0]);
+				Path inFilePath = Paths.get(inFile);
 				try
 				{
 					/* Load our in file, and verify its what we NEED to be as input. */
@@ -211,7 +208,7 @@ namespace quaderia.wupsound
 					outFile = outFile + ".wav";
 				}
 
-				Path inFilePath = Paths.get(inFile, new string[0]);
+				Path inFilePath = Paths.get(inFile);
 				try
 				{
 					/* Load our in file, and verify its what we NEED to be as input. */
@@ -285,10 +282,6 @@ namespace quaderia.wupsound
 			int num2 = num & 255;
 			int num3 = num >> 8 & 255;
 			return (short)(num2 << 8 | num3 << 0);
-		}
-
-		public Starter()
-		{
 		}
 	}
 }

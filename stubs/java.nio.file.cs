@@ -13,7 +13,7 @@ namespace java.nio.@file
 
 	public class Paths
 	{
-		public static Path get(string first, string[] more)
+		public static Path get(string first, params string[] more)
 		{
 			string name = first;
 			foreach (string part in more)
