@@ -177,8 +177,7 @@ namespace quaderia.wupsound
 					/* btsnd data */
 					for (int i = 44; i < inFileData.Length; i += 2)
 					{
-						int two = inFileBuffer.order(ByteOrder.LITTLE_ENDIAN).getShort(i);
-						outBuffer.putShort((short)two);
+						outBuffer.putShort(inFileBuffer.order(ByteOrder.LITTLE_ENDIAN).getShort(i));
 					}
 
 					/* write... */
@@ -225,8 +224,7 @@ namespace quaderia.wupsound
 
 					for (int i = 8; i < inFileData.Length; i += 2)
 					{
-						int two = inFileBuffer.order(ByteOrder.BIG_ENDIAN).getShort(i);
-						outBuffer.putShort(swap((short)two));
+						outBuffer.putShort(swap(inFileBuffer.order(ByteOrder.BIG_ENDIAN).getShort(i)));
 					}
 
 					/* write... */
@@ -278,10 +276,9 @@ namespace quaderia.wupsound
 
 		public static short swap(short value)
 		{
-			int num = (int)value;
-			int num2 = num & 255;
-			int num3 = num >> 8 & 255;
-			return (short)(num2 << 8 | num3 << 0);
+			int lowByte = value & 255;
+			int highByte = value >> 8 & 255;
+			return (short)(lowByte << 8 | highByte);
 		}
 	}
 }
