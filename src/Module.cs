@@ -5,13 +5,13 @@ using ikvm.runtime;
 internal class Module
 {
 	[System.STAThread]
-	public static int Main(string[] a)
+	public static int Main(string[] args)
 	{
 		int result = 0;
 		try
 		{
 			Startup.enterMainThread();
-			global::quaderia.wupsound.Starter.main(Startup.glob(a, 0));
+			global::quaderia.wupsound.Starter.main(Startup.glob(args, 0));
 		}
 		catch(global::System.Exception exception)
 		{

@@ -44,8 +44,8 @@ namespace quaderia.wupsound
 			/* vars with default values */
 			string inFile = null;
 			string outFile = "bootSound";
-			int btsndVersion = 1;
-			int loopFromSample = 2;
+			int makeBtsnd = 1;
+			int playbackTarget = 2;
 			int customLoopingSample = 0; // if this is non-zero we should be looping from here until the end, only after the entire btsnd plays through once.
 			bool noLooping = false;
 
@@ -71,7 +71,7 @@ namespace quaderia.wupsound
 					{
 						if (s.Equals("-makeWav"))
 						{
-							btsndVersion = 0;
+							makeBtsnd = 0;
 						}
 						else
 						{
@@ -90,13 +90,13 @@ namespace quaderia.wupsound
 								{
 									if (s.Equals("-gamepadOnly"))
 									{
-										loopFromSample = 1;
+										playbackTarget = 1;
 									}
 									else
 									{
 										if (s.Equals("-tvOnly"))
 										{
-											loopFromSample = 0;
+											playbackTarget = 0;
 										}
 									}
 								}
@@ -119,13 +119,13 @@ namespace quaderia.wupsound
 
 			if (noLooping || customLoopingSample > 0)
 			{
-				if (btsndVersion == 0)
+				if (makeBtsnd == 0)
 				{
 					exitWithError("invalidargsformakewav");
 				}
 			}
 
-			if (btsndVersion != 0)
+			if (makeBtsnd != 0)
 			{
 				if (!outFile.EndsWith(".btsnd", StringComparison.Ordinal))
 				{
@@ -162,7 +162,7 @@ namespace quaderia.wupsound
 					//all of this meta data doesnt exist in the wav, as obviously wav isnt made for the wii u bootsound.
 
 					/* header section 1 */
-					outBuffer.put(ByteBuffer.allocate(4).order(ByteOrder.BIG_ENDIAN).putInt(loopFromSample).array());
+					outBuffer.put(ByteBuffer.allocate(4).order(ByteOrder.BIG_ENDIAN).putInt(playbackTarget).array());
 
 					if (noLooping)
 					{
