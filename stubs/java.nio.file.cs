@@ -13,14 +13,9 @@ namespace java.nio.@file
 
 	public class Paths
 	{
-		public static Path get(string first, params string[] more)
+		public static Path get(string first)
 		{
-			string name = first;
-			foreach (string part in more)
-			{
-				name = global::System.IO.Path.Join(name, part);
-			}
-			return new Path(name);
+			return new Path(first);
 		}
 	}
 
